@@ -24,8 +24,9 @@ namespace LawnMower_Manager
 
         /// <summary>
         /// completed and invoiced are not used by any query; each filtered case binds the fixed
-        /// values "yes" and "no". number is the client account number for "client" and the property
-        /// number for "property", and is ignored otherwise.
+        /// values "yes" and "no" ("yes" and "yes" for "completedinvoiced"). number is the client
+        /// account number for "client" and the property number for "property", and is ignored
+        /// otherwise.
         /// </summary>
         public returnInvoiceMgmt(string completed, string invoiced, int number,string action)
             {
@@ -130,8 +131,6 @@ namespace LawnMower_Manager
                             }
                             break;
                         }
-                    // This case uses the same query and the same "yes"/"no" values as "completed",
-                    // so both actions return the same rows.
                     case "completedinvoiced":
                         {
 
@@ -145,7 +144,7 @@ namespace LawnMower_Manager
                             SqlCeParameter param1 = new SqlCeParameter("@invoiced", SqlDbType.NVarChar);
 
                             param.Value = "yes";
-                            param1.Value = "no";
+                            param1.Value = "yes";
 
                             cmd1.Parameters.Add(param);
                             cmd1.Parameters.Add(param1);

@@ -143,6 +143,7 @@ namespace LawnMower_Manager.Tests
             Assert.Equal(new[] { 1, 2, 3, 4 }, Numbers(all).OrderBy(n => n));
             Assert.Equal("20 Ash St", all.Single(s => s.ScheduleNumber == 3).PropertyAddress);
             Assert.Equal(new[] { 1, 3 }, Numbers(new returnInvoiceMgmt("", "", 0, "completed").ServiceList).OrderBy(n => n));
+            Assert.Equal(new[] { 4 }, Numbers(new returnInvoiceMgmt("", "", 0, "completedinvoiced").ServiceList));
             Assert.Equal(new[] { 1 }, Numbers(new returnInvoiceMgmt("", "", 1, "client").ServiceList));
             Assert.Equal(new[] { 3 }, Numbers(new returnInvoiceMgmt("", "", 3, "property").ServiceList));
             Assert.Null(new returnInvoiceMgmt("", "", 0, "unknown").ServiceList);
@@ -211,6 +212,7 @@ namespace LawnMower_Manager.Tests
             Assert.Equal("Yes", new returnServices(2).Service.Invoiced);
 
             Assert.Equal(new[] { 1 }, Numbers(new returnInvoiceMgmt("", "", 0, "completed").ServiceList));
+            Assert.Equal(new[] { 2 }, Numbers(new returnInvoiceMgmt("", "", 0, "completedinvoiced").ServiceList));
         }
 
         [Fact]
