@@ -267,15 +267,17 @@ namespace LawnMower_Manager
 
 
 
-                // Disposal of the command and closing of the connection happen only on the success
-                // path; the connection is never closed on this path.
-                cmd1.Dispose();
-
                     
 
                 }
             catch (SqlCeException)
             {
+                throw;
+            }
+            finally
+            {
+                cmd1.Dispose();
+                conn1.Close();
             }
 
             

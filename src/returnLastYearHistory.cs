@@ -151,6 +151,10 @@ namespace LawnMower_Manager
                 // whatever was summed before the failure.
                 MessageBox.Show(ex.ToString(), "Error");
             }
+            finally
+            {
+                conn1.Close();
+            }
 
             }
 

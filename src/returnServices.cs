@@ -137,8 +137,7 @@ namespace LawnMower_Manager
 
         /// <summary>
         /// Loads services on the given date whose start or finish time lies inside [startTime,
-        /// endTime], inclusive at both ends. A service that starts before and ends after the window
-        /// is not caught by either BETWEEN test.
+        /// endTime], inclusive at both ends, or that starts before and ends after the window.
         /// </summary>
         public returnServices(DateTime date, DateTime startTime, DateTime endTime)
         {
@@ -150,7 +149,7 @@ namespace LawnMower_Manager
 
             try
             {
-                myCommand.CommandText = "SELECT * FROM Schedule WHERE ([Start Time] BETWEEN (@starttime) AND (@endtime) OR [Finish Time] BETWEEN (@starttime) AND (@endtime))";
+                myCommand.CommandText = "SELECT * FROM Schedule WHERE ([Start Time] BETWEEN (@starttime) AND (@endtime) OR [Finish Time] BETWEEN (@starttime) AND (@endtime) OR (@starttime) BETWEEN [Start Time] AND [Finish Time])";
                 myCommand.CommandType = System.Data.CommandType.Text;
 
                 // @date is added to the command but the SQL never references it. The day match is
@@ -220,8 +219,8 @@ namespace LawnMower_Manager
             try
             {
                 // Without the outer parentheses, AND would bind tighter than OR. The schedule
-                // exclusion would then apply only to the Finish Time test.
-                myCommand.CommandText = "SELECT * FROM Schedule WHERE ([Start Time] BETWEEN @starttime AND @endtime OR [Finish Time] BETWEEN @starttime AND @endtime) AND ([Scedule Number] <> @schedule)";
+                // exclusion would then apply only to the last test.
+                myCommand.CommandText = "SELECT * FROM Schedule WHERE ([Start Time] BETWEEN @starttime AND @endtime OR [Finish Time] BETWEEN @starttime AND @endtime OR @starttime BETWEEN [Start Time] AND [Finish Time]) AND ([Scedule Number] <> @schedule)";
                 myCommand.CommandType = System.Data.CommandType.Text;
                 SqlCeParameter sched = new SqlCeParameter("@schedule", System.Data.SqlDbType.BigInt);
                 SqlCeParameter datepara = new SqlCeParameter("@date", System.Data.SqlDbType.DateTime);

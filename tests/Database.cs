@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Runtime.InteropServices;
+using System.Text;
 using Mono.Data.Sqlite;
 using Xunit;
 
@@ -13,11 +15,12 @@ namespace LawnMower_Manager.Tests
     /// </summary>
     public abstract class Database
     {
+        readonly string file;
         readonly string connectionString;
 
         protected Database()
         {
-            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".sdf");
+            file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".sdf");
             connectionString = "Data Source=" + file;
             Execute(File.ReadAllText("lwnmanager.sql"));
             Properties.Settings.Default["lwnmanagerConnectionString"] = connectionString;
@@ -28,14 +31,36 @@ namespace LawnMower_Manager.Tests
             using (SqliteConnection connection = new SqliteConnection(connectionString))
             {
                 connection.Open();
-                SqliteCommand command = connection.CreateCommand();
-                command.CommandText = sql;
-                for (int i = 0; i < values.Length; i++)
+                using (SqliteCommand command = connection.CreateCommand())
                 {
-                    command.Parameters.Add(new SqliteParameter("@p" + i, values[i]));
+                    command.CommandText = sql;
+                    for (int i = 0; i < values.Length; i++)
+                    {
+                        command.Parameters.Add(new SqliteParameter("@p" + i, values[i]));
+                    }
+                    return command.ExecuteScalar();
                 }
-                return command.ExecuteScalar();
             }
+        }
+
+        [DllImport("libc")]
+        static extern int readlink(string path, byte[] buffer, int size);
+
+        /// <summary>
+        /// True when no file handle of this process points at the database any more.
+        /// </summary>
+        protected bool AllConnectionsClosed()
+        {
+            byte[] target = new byte[4096];
+            foreach (string handle in Directory.GetFiles("/proc/self/fd"))
+            {
+                int length = readlink(handle, target, target.Length);
+                if (length > 0 && Encoding.UTF8.GetString(target, 0, length) == file)
+                {
+                    return false;
+                }
+            }
+            return true;
         }
 
         protected void Client(int account, string name)

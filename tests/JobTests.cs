@@ -126,6 +126,9 @@ namespace LawnMower_Manager.Tests
             Assert.Equal(new[] { 1, 2 }, Numbers(new returnServices(Day, Day.AddHours(9.5), Day.AddHours(11)).ServiceList).OrderBy(n => n));
             Assert.Equal(new[] { 3 }, Numbers(new returnServices(Day, Day.AddHours(14), Day.AddHours(15)).ServiceList));
             Assert.Equal(new[] { 2 }, Numbers(new returnServices(Day, Day.AddHours(9.5), Day.AddHours(11), 1).ServiceList));
+            // A job that starts before and ends after the window overlaps it too.
+            Assert.Equal(new[] { 2 }, Numbers(new returnServices(Day, Day.AddHours(11), Day.AddHours(11.5)).ServiceList));
+            Assert.Equal(new[] { 2 }, Numbers(new returnServices(Day, Day.AddHours(11), Day.AddHours(11.5), 1).ServiceList));
             // The day given must be the jobs' day.
             Assert.Empty(new returnServices(Day.AddDays(1), Day.AddHours(9.5), Day.AddHours(11)).ServiceList);
         }
@@ -147,6 +150,7 @@ namespace LawnMower_Manager.Tests
             Assert.Equal(new[] { 1 }, Numbers(new returnInvoiceMgmt("", "", 1, "client").ServiceList));
             Assert.Equal(new[] { 3 }, Numbers(new returnInvoiceMgmt("", "", 3, "property").ServiceList));
             Assert.Null(new returnInvoiceMgmt("", "", 0, "unknown").ServiceList);
+            Assert.True(AllConnectionsClosed());
         }
 
         [Fact]
@@ -166,6 +170,7 @@ namespace LawnMower_Manager.Tests
             Assert.Equal(75.0, week.ConversionRate, 6);
             Assert.Equal(620.5, week.TotalEarnings, 6);
             Assert.Equal(190.5, week.TotalProfit, 6);
+            Assert.True(AllConnectionsClosed());
 
             returnLastYearHistory unknown = new returnLastYearHistory("decade");
             Assert.Equal(0, unknown.TotalEstimates);
@@ -241,6 +246,8 @@ namespace LawnMower_Manager.Tests
         {
             Execute("DROP TABLE Clients");
             Assert.Throws<SqlCeException>(() => new deleteClient(1));
+            Execute("DROP TABLE Schedule");
+            Assert.Throws<SqlCeException>(() => new returnInvoiceMgmt("", "", 0, "all"));
         }
     }
 }
