@@ -35,10 +35,10 @@ namespace LawnMower_Manager
                 cmd1.CommandText = @"DELETE FROM [Clients] WHERE (([Account Number] = @clientNumber))";
 
                 //add paramters to sqlcecommand object
-                SqlCeParameter param6 = new SqlCeParameter("@clientNumber", SqlDbType.BigInt);
+                SqlCeParameter client = new SqlCeParameter("@clientNumber", SqlDbType.BigInt);
                 // An account number that matches no row deletes nothing and raises no error.
-                param6.Value = clientNumber;
-                cmd1.Parameters.Add(param6);
+                client.Value = clientNumber;
+                cmd1.Parameters.Add(client);
 
                 //excute
                 cmd1.ExecuteNonQuery();

@@ -53,33 +53,33 @@ namespace LawnMower_Manager
                 cmd1.CommandType = CommandType.Text;
 
 
-                SqlCeParameter param23 = new SqlCeParameter("@date1", SqlDbType.DateTime);
-                SqlCeParameter param24 = new SqlCeParameter("@date2", SqlDbType.DateTime);
+                SqlCeParameter start = new SqlCeParameter("@date1", SqlDbType.DateTime);
+                SqlCeParameter end = new SqlCeParameter("@date2", SqlDbType.DateTime);
                 
 
                 // The bounds are passed as short date strings, dropping the time part, so the
                 // range comparison is made on whole days.
-                param23.Value = startDate.ToShortDateString();
-                param24.Value = endDate.ToShortDateString();
+                start.Value = startDate.ToShortDateString();
+                end.Value = endDate.ToShortDateString();
               
 
-                cmd1.Parameters.Add(param23);
-                cmd1.Parameters.Add(param24);
+                cmd1.Parameters.Add(start);
+                cmd1.Parameters.Add(end);
 
-                SqlCeDataReader DataReader13 = cmd1.ExecuteReader();
+                SqlCeDataReader dataReader = cmd1.ExecuteReader();
 
-                while (DataReader13.Read())
+                while (dataReader.Read())
                 {
                     this.service = new service();
-                    this.service.ScheduleNumber = int.Parse(DataReader13["Scedule Number"].ToString());
-                    this.service.PropertyNumber = int.Parse(DataReader13["Property"].ToString());
-                    this.service.Date = DateTime.Parse(DataReader13["date"].ToString());
-                    this.service.Completed = DataReader13["Completed"].ToString();
-                    this.service.Invoiced = DataReader13["Invoice"].ToString();
-                    this.service.StartTime = DateTime.Parse(DataReader13["Start Time"].ToString());
-                    this.service.EndTime = DateTime.Parse(DataReader13["Finish Time"].ToString());
-                    this.service.Description = DataReader13["Description"].ToString();
-                    this.service.Notes = DataReader13["Notes"].ToString();
+                    this.service.ScheduleNumber = int.Parse(dataReader["Scedule Number"].ToString());
+                    this.service.PropertyNumber = int.Parse(dataReader["Property"].ToString());
+                    this.service.Date = DateTime.Parse(dataReader["date"].ToString());
+                    this.service.Completed = dataReader["Completed"].ToString();
+                    this.service.Invoiced = dataReader["Invoice"].ToString();
+                    this.service.StartTime = DateTime.Parse(dataReader["Start Time"].ToString());
+                    this.service.EndTime = DateTime.Parse(dataReader["Finish Time"].ToString());
+                    this.service.Description = dataReader["Description"].ToString();
+                    this.service.Notes = dataReader["Notes"].ToString();
                     // Rows are filtered a second time in memory by the text of their date; a row
                     // inside the range but on another day is dropped.
                     if (this.service.Date.ToShortDateString() == date)

@@ -11,8 +11,8 @@ namespace LawnMower_Manager
     class returnLastYearHistory
     {
         private string conString;
-        DateTime date;
-        DateTime date1;
+        DateTime startDate;
+        DateTime endDate;
         int estimateConverted;
         int estimateNotConverted;
         int totalEstimates;
@@ -56,17 +56,17 @@ namespace LawnMower_Manager
                     // The window is the period before the last one: for "week" it runs from 14 to
                     // 7 days ago, so the most recent 7 days are left out.
                     case "week":
-                        date = DateTime.Today.AddDays(-14);
-                        date1 = DateTime.Today.AddDays(-7);
+                        startDate = DateTime.Today.AddDays(-14);
+                        endDate = DateTime.Today.AddDays(-7);
                         break;
                     case "month":
-                        date = DateTime.Today.AddDays(-60);
-                        date1 = DateTime.Today.AddDays(-30);
+                        startDate = DateTime.Today.AddDays(-60);
+                        endDate = DateTime.Today.AddDays(-30);
                         break;
                     // For "year" the window runs from 730 to 365 days ago, leap years aside.
                     case "year":
-                        date = DateTime.Today.AddDays(-730);
-                        date1 = DateTime.Today.AddDays(-365);
+                        startDate = DateTime.Today.AddDays(-730);
+                        endDate = DateTime.Today.AddDays(-365);
                         break;
                 
                 }
@@ -86,20 +86,20 @@ namespace LawnMower_Manager
 
                 cmd1.CommandType = CommandType.Text;
 
-                SqlCeParameter date2 = new SqlCeParameter("@date", SqlDbType.DateTime);
-                SqlCeParameter date3 = new SqlCeParameter("@date1", SqlDbType.DateTime);
+                SqlCeParameter estimateStart = new SqlCeParameter("@date", SqlDbType.DateTime);
+                SqlCeParameter estimateEnd = new SqlCeParameter("@date1", SqlDbType.DateTime);
 
-                date2.Value = date;
-                date3.Value = date1;
+                estimateStart.Value = startDate;
+                estimateEnd.Value = endDate;
 
-                cmd1.Parameters.Add(date2);
-                cmd1.Parameters.Add(date3);
+                cmd1.Parameters.Add(estimateStart);
+                cmd1.Parameters.Add(estimateEnd);
 
-                SqlCeDataReader DataReader19 = cmd1.ExecuteReader();
+                SqlCeDataReader estimateReader = cmd1.ExecuteReader();
 
-                while (DataReader19.Read())
+                while (estimateReader.Read())
                 {
-                    if (DataReader19["Accepted"].ToString() == "yes") { estimateConverted += 1; totalEstimates += 1; }
+                    if (estimateReader["Accepted"].ToString() == "yes") { estimateConverted += 1; totalEstimates += 1; }
                     else { estimateNotConverted += 1; totalEstimates += 1; }
                    // Recomputed on every row, so the last pass holds the final rate; for example 3
                    // accepted out of 4 gives 75. With no estimates the rate stays 0 and nothing is
@@ -109,31 +109,31 @@ namespace LawnMower_Manager
 
                 // The first reader must be released before the second command runs on the same
                 // connection.
-                DataReader19.Dispose();
+                estimateReader.Dispose();
 
                 cmd3.CommandText = @"SELECT Date, Total, Tax, Labor, Materials FROM Invoices WHERE Date > @date AND Date < @date1";
                 
-                SqlCeParameter param25 = new SqlCeParameter("@date", SqlDbType.DateTime);
-                SqlCeParameter param26 = new SqlCeParameter("@date1", SqlDbType.DateTime);
+                SqlCeParameter invoiceStart = new SqlCeParameter("@date", SqlDbType.DateTime);
+                SqlCeParameter invoiceEnd = new SqlCeParameter("@date1", SqlDbType.DateTime);
 
-                param25.Value = date;
-                param26.Value = date1;
+                invoiceStart.Value = startDate;
+                invoiceEnd.Value = endDate;
 
-                cmd3.Parameters.Add(param25);
-                cmd3.Parameters.Add(param26);
+                cmd3.Parameters.Add(invoiceStart);
+                cmd3.Parameters.Add(invoiceEnd);
 
                 DataTable dt = new DataTable();
 
-                using (SqlCeDataReader DataReader35 = cmd3.ExecuteReader()) {
+                using (SqlCeDataReader invoiceReader = cmd3.ExecuteReader()) {
 
-                dt.Load(DataReader35);
-                foreach (DataRow row3 in dt.Rows) {
+                dt.Load(invoiceReader);
+                foreach (DataRow row in dt.Rows) {
                     // The columns are read by position in the SELECT list: 1 Total, 2 Tax, 3
                     // Labor, 4 Materials.
-                    totalEarnings += double.Parse(row3[1].ToString());
-                    totalTax += double.Parse(row3[2].ToString());
-                    totalLabor += double.Parse(row3[3].ToString());
-                    totalMaterials += double.Parse(row3[4].ToString());
+                    totalEarnings += double.Parse(row[1].ToString());
+                    totalTax += double.Parse(row[2].ToString());
+                    totalLabor += double.Parse(row[3].ToString());
+                    totalMaterials += double.Parse(row[4].ToString());
                 }
                     
                 

@@ -47,33 +47,33 @@ namespace LawnMower_Manager
                     cmd1.CommandText = @"UPDATE [Service Items] SET [Item] = @item, [Quantity] = @quantity, [Labor] = @labor, [Materials] = @materials, [Markup] = @markup, [Total] = @total, [Taxable] = @taxable  WHERE [Number] = @serviceitemnumber";
 
                     //add parameters 
-                    SqlCeParameter param9 = new SqlCeParameter("@item", SqlDbType.NVarChar);
-                    SqlCeParameter param10 = new SqlCeParameter("@quantity", SqlDbType.BigInt);
-                    SqlCeParameter param11 = new SqlCeParameter("@labor", SqlDbType.Money);
-                    SqlCeParameter param12 = new SqlCeParameter("@materials", SqlDbType.Money);
-                    SqlCeParameter param13 = new SqlCeParameter("@markup", SqlDbType.Money);
-                    SqlCeParameter param14 = new SqlCeParameter("@total", SqlDbType.Money);
-                    SqlCeParameter param15 = new SqlCeParameter("@taxable", SqlDbType.NVarChar);
+                    SqlCeParameter item = new SqlCeParameter("@item", SqlDbType.NVarChar);
+                    SqlCeParameter quantity = new SqlCeParameter("@quantity", SqlDbType.BigInt);
+                    SqlCeParameter labor = new SqlCeParameter("@labor", SqlDbType.Money);
+                    SqlCeParameter materials = new SqlCeParameter("@materials", SqlDbType.Money);
+                    SqlCeParameter markup = new SqlCeParameter("@markup", SqlDbType.Money);
+                    SqlCeParameter total = new SqlCeParameter("@total", SqlDbType.Money);
+                    SqlCeParameter taxable = new SqlCeParameter("@taxable", SqlDbType.NVarChar);
                     // An empty list opens no connection and changes nothing.
-                    SqlCeParameter param16 = new SqlCeParameter("@serviceitemnumber", SqlDbType.BigInt);
+                    SqlCeParameter serviceItemNumber = new SqlCeParameter("@serviceitemnumber", SqlDbType.BigInt);
 
-                    param9.Value = serviceItem.Item;
-                    param10.Value = serviceItem.Quantity;
-                    param11.Value = serviceItem.Labor;
-                    param12.Value = serviceItem.Materials;
-                    param13.Value = serviceItem.MarkUp;
-                    param14.Value = serviceItem.Total;
-                    param15.Value = serviceItem.Taxable;
-                    param16.Value = serviceItem.ItemNumber;
+                    item.Value = serviceItem.Item;
+                    quantity.Value = serviceItem.Quantity;
+                    labor.Value = serviceItem.Labor;
+                    materials.Value = serviceItem.Materials;
+                    markup.Value = serviceItem.MarkUp;
+                    total.Value = serviceItem.Total;
+                    taxable.Value = serviceItem.Taxable;
+                    serviceItemNumber.Value = serviceItem.ItemNumber;
 
-                    cmd1.Parameters.Add(param9);
-                    cmd1.Parameters.Add(param10);
-                    cmd1.Parameters.Add(param11);
-                    cmd1.Parameters.Add(param12);
-                    cmd1.Parameters.Add(param13);
-                    cmd1.Parameters.Add(param14);
-                    cmd1.Parameters.Add(param15);
-                    cmd1.Parameters.Add(param16);
+                    cmd1.Parameters.Add(item);
+                    cmd1.Parameters.Add(quantity);
+                    cmd1.Parameters.Add(labor);
+                    cmd1.Parameters.Add(materials);
+                    cmd1.Parameters.Add(markup);
+                    cmd1.Parameters.Add(total);
+                    cmd1.Parameters.Add(taxable);
+                    cmd1.Parameters.Add(serviceItemNumber);
 
                     //execute query
                     cmd1.ExecuteNonQuery();
