@@ -126,10 +126,10 @@ namespace LawnMower_Manager
                 myCommand.CommandText = "SELECT * FROM Properties WHERE [Number] = @propertynumber";
                 myCommand.CommandType = System.Data.CommandType.Text;
 
-                SqlCeParameter propery = new SqlCeParameter("@propertynumber", System.Data.SqlDbType.BigInt);
+                SqlCeParameter number = new SqlCeParameter("@propertynumber", System.Data.SqlDbType.BigInt);
 
-                propery.Value = propertyNumber;
-                myCommand.Parameters.Add(propery);
+                number.Value = propertyNumber;
+                myCommand.Parameters.Add(number);
                 SqlCeDataReader myReader = myCommand.ExecuteReader();
                 
                 while (myReader.Read())
