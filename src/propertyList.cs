@@ -106,7 +106,6 @@ namespace LawnMower_Manager
             {
                 // SelectedItems[0] throws when nothing is selected. The bare catch turns that, and
                 // any other failure here, into the message below.
-                string propertyName = listView1.SelectedItems[0].Text;
                 propertyNumber = int.Parse(listView1.SelectedItems[0].Tag.ToString());
                 Dispose();
             }

@@ -104,7 +104,7 @@ namespace LawnMower_Manager
                    // Recomputed on every row, so the last pass holds the final rate; for example 3
                    // accepted out of 4 gives 75. With no estimates the rate stays 0 and nothing is
                    // divided by zero.
-                   conversionRate = ((double)estimateConverted / (double)totalEstimates) * 100.00;
+                   conversionRate = ((double)estimateConverted / totalEstimates) * 100.00;
                 }
 
                 // The first reader must be released before the second command runs on the same
